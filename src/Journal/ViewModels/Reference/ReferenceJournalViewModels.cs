@@ -1,6 +1,7 @@
 using System.Collections;
 using Avalonia.Media;
 using CommunityToolkit.Mvvm.ComponentModel;
+using Microsoft.EntityFrameworkCore;
 using QS.Journal;
 using ValmeTor.Data.Models;
 using ValmeTor.ViewModels;
@@ -17,7 +18,7 @@ public class AccountJournalViewModel(CardDependencies d)
 public class DivisionJournalViewModel(CardDependencies d)
 	: JournalViewModelBase<Division>(d.UnitOfWork, d.Navigation, d.ChangeWatcher, "Подразделения", typeof(DivisionViewModel))
 {
-	protected override IEnumerable LoadRows() => Query.OrderBy(x => x.Id);
+	protected override IEnumerable LoadRows() => Query.Include(x => x.ChiefDivision).OrderBy(x => x.Id);
 }
 
 public class ExpenseArticleJournalViewModel(CardDependencies d)
