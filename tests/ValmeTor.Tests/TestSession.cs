@@ -15,7 +15,7 @@ namespace ValmeTor.Tests;
 /// <summary>The program as its start joins it, over a database of its own; messages are recorded instead of shown.</summary>
 public sealed class TestSession : IDisposable, IInteractiveMessage
 {
-	public static AppBuilder BuildAvaloniaApp() => AppBuilder.Configure<App>().UseHeadless(new AvaloniaHeadlessPlatformOptions()).LogToTextWriter(Console.Error, Avalonia.Logging.LogEventLevel.Warning);
+	public static AppBuilder BuildAvaloniaApp() => AppBuilder.Configure<App>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
 
 	public TestSession(string databasePath = null)
 	{
