@@ -118,6 +118,7 @@ public class AnalyticsTests
 		using var session = WithReferences();
 		Document<ActualIncomeViewModel>(session, today, 10000m);
 		Document<ActualExpenseViewModel>(session, today.AddDays(-today.Day), 3000m);
+		Document<ActualIncomeViewModel>(session, today.AddDays(1 - today.Day).AddMonths(1), 500m, account: "Касса");
 		session.Save<ActualTransferViewModel>(c => {
 			TestSession.Pick(c.FromAccountViewModel, "Расчётный");
 			TestSession.Pick(c.ToAccountViewModel, "Касса");
@@ -126,14 +127,14 @@ public class AnalyticsTests
 		var dashboard = session.Open<AccountsDashboardViewModel>();
 		AccountCard Card(string label) => dashboard.Accounts.Single(a => a.Label == label);
 		Assert.Equal((5000m, 8000m, 5000m, false), (Card("Расчётный").Balance, Card("Расчётный").Change, Card("Расчётный").Forecast, Card("Расчётный").IsCritical));
-		Assert.Equal((2000m, "УСН (без НДС)"), (Card("Касса").Balance, Card("Касса").Hint));
-		Assert.Equal((7000m, 10000m, "Все счета", true), (Card("Итого").Balance, Card("Итого").Change, Card("Итого").Hint, Card("Итого").IsTotal));
+		Assert.Equal((2500m, 2000m, "УСН (без НДС)"), (Card("Касса").Balance, Card("Касса").Change, Card("Касса").Hint));
+		Assert.Equal((7500m, 10000m, "Все счета", true), (Card("Итого").Balance, Card("Итого").Change, Card("Итого").Hint, Card("Итого").IsTotal));
 
 		Document<PlannedExpenseViewModel>(session, lastDay, 9000m, account: "Касса");
 		Document<PlannedExpenseViewModel>(session, today, 100000m, account: "Касса");
 		dashboard.RefreshCommand.Execute(null);
-		Assert.Equal((-7000m, true), (Card("Касса").Forecast, Card("Касса").IsCritical));
-		Assert.Equal(-2000m, Card("Итого").Forecast);
+		Assert.Equal((-6500m, true), (Card("Касса").Forecast, Card("Касса").IsCritical));
+		Assert.Equal(-1500m, Card("Итого").Forecast);
 		Assert.Contains(Card("Касса").ChangeLabel, TestSession.Texts(dashboard));
 	}
 }

@@ -54,7 +54,7 @@ public partial class AccountsDashboardViewModel : ObservableObject
 		AccountCard Card(string label, string hint, Func<int, bool> isOf, bool isTotal = false)
 		{
 			var balance = flows.Where(f => isOf(f.Account)).Sum(f => f.Sum);
-			var change = flows.Where(f => isOf(f.Account) && f.Date >= monthStart).Sum(f => f.Sum);
+			var change = flows.Where(f => isOf(f.Account) && f.Date >= monthStart && f.Date < monthStart.AddMonths(1)).Sum(f => f.Sum);
 			return new(label, hint, balance, change, balance + plans.Where(p => isOf(p.Account)).Sum(p => p.Sum), isTotal);
 		}
 
