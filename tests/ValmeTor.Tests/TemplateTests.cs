@@ -58,7 +58,7 @@ public class TemplateTests
 		Assert.Empty(session.Navigation.Pages);
 
 		var expense = session.Open<PlannedExpenseJournalViewModel>().Rows.Cast<PlannedExpenseJournalNode>().Single();
-		Assert.Equal((new DateTime(2027, 2, 28), "Аренда", 50000m, "Расчётный"), (expense.Date, expense.Purpose, expense.Sum, expense.Bill));
+		Assert.Equal((new DateTime(2027, 2, 28), "Аренда", 50000m, "Расчётный"), (expense.Date, expense.Purpose, expense.Sum, expense.Account));
 		var income = session.Open<PlannedIncomeJournalViewModel>().Rows.Cast<PlannedIncomeJournalNode>().Single();
 		Assert.Equal(new DateTime(2027, 2, 5), income.Date);
 

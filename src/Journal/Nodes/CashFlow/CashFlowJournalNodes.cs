@@ -29,7 +29,7 @@ public class ActualIncomeJournalNode : DocumentJournalNode
 
 public class PlannedExpenseJournalNode : DocumentJournalNode
 {
-	public string Bill { get; set; }
+	public string Account { get; set; }
 	public string Subdivision { get; set; }
 	public string Project { get; set; }
 	public string FinancialArticle { get; set; }

@@ -38,7 +38,7 @@ public class PlannedExpenseJournalViewModel(CardDependencies d)
 		.OrderByDescending(x => x.Date).ThenByDescending(x => x.Id)
 		.Select(x => new PlannedExpenseJournalNode {
 			Id = x.Id, Date = x.Date, Purpose = x.Description, Sum = x.Sum, Vat = x.VatSum,
-			Bill = x.Account.Name, Subdivision = x.Subdivision.Name, Project = x.Project.Name, FinancialArticle = x.Category.Name
+			Account = x.Account.Name, Subdivision = x.Subdivision.Name, Project = x.Project.Name, FinancialArticle = x.Category.Name
 		});
 }
 
@@ -49,7 +49,7 @@ public class PlannedIncomeJournalViewModel(CardDependencies d)
 		.OrderByDescending(x => x.Date).ThenByDescending(x => x.Id)
 		.Select(x => new PlannedIncomeJournalNode {
 			Id = x.Id, Date = x.Date, Purpose = x.Description, Sum = x.Sum, Vat = x.VatSum,
-			Bill = x.Account.Name, Subdivision = x.Subdivision.Name, Project = x.Project.Name, FinancialArticle = x.Category.Name
+			Account = x.Account.Name, Subdivision = x.Subdivision.Name, Project = x.Project.Name, FinancialArticle = x.Category.Name
 		});
 }
 
