@@ -135,6 +135,6 @@ public class AnalyticsTests
 		dashboard.RefreshCommand.Execute(null);
 		Assert.Equal((-6500m, true), (Card("Касса").Forecast, Card("Касса").IsCritical));
 		Assert.Equal(-1500m, Card("Итого").Forecast);
-		Assert.Contains(Card("Касса").ChangeLabel, TestSession.Texts(dashboard));
+		Assert.Contains(Card("Касса").ForecastLabel, TestSession.Texts(dashboard));
 	}
 }

@@ -13,9 +13,9 @@ public record AccountCard(string Label, string Hint, decimal Balance, decimal Ch
 {
 	public string Formatted => Balance.ToString("N2");
 	public string Delta => $"{Change.ToString("+#,0.00;-#,0.00;0.00")} за месяц";
-	public string ChangeLabel => $"Прогноз на конец месяца: {Forecast:N2}";
+	public string ForecastLabel => $"Прогноз на конец месяца: {Forecast:N2}";
 	public bool IsNegative => Balance < 0;
-	public bool IsPositive => Change > 0;
+	public bool IsDeltaPositive => Change > 0;
 	public bool IsDeltaNegative => Change < 0;
 	public bool IsCritical => Forecast < 0;
 }
