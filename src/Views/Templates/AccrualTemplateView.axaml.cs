@@ -7,7 +7,7 @@ namespace ValmeTor.Views.Templates
 		public AccrualTemplateView()
 		{
 			// Loads the paired AXAML markup; without this call the card stays empty.
-			this.InitializeComponent(true);
+			this.InitializeComponent();
 		}
 	}
 }

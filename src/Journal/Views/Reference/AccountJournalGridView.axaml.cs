@@ -5,7 +5,7 @@ namespace ValmeTor.Journal.Views.Reference
 		public AccountJournalGridView()
 		{
 			// Loads the paired markup; the read-only grid and its columns exist only after this.
-			InitializeComponent(true);
+			InitializeComponent();
 		}
 	}
 }

@@ -5,7 +5,7 @@ namespace ValmeTor.Journal.Views.Reference
 		public DivisionJournalGridView()
 		{
 			// Loads the paired markup; the grid and parent-division column exist only after this.
-			InitializeComponent(true);
+			InitializeComponent();
 		}
 	}
 }

@@ -5,7 +5,7 @@ namespace ValmeTor.Journal.Views.Reference
 		public ExpenseArticleJournalGridView()
 		{
 			// Loads the paired markup; the two-column grid exists only after this call.
-			InitializeComponent(true);
+			InitializeComponent();
 		}
 	}
 }
